@@ -35,7 +35,8 @@ namespace DevExpress.ExpressApp {
             Modules.ForEach(module => Load(module, loaded));
             Modules.Clear();
             Modules.AddRange(loaded);
-            Modules.ForEach(module => module.CustomizeTypesInfo(new TypesInfo()));
+            var typesInfo = new TypesInfo();
+            Modules.ForEach(module => module.CustomizeTypesInfo(typesInfo));
             Modules.ForEach(module => module.Setup(this));
             var objectSpace = CreateObjectSpace();
             var updaters = Modules.SelectMany(module => module.GetModuleUpdaters(objectSpace, new Version(0, 0))).ToList();

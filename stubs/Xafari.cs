@@ -9,6 +9,7 @@ using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
 using DevExpress.Persistent.BaseImpl;
 using DevExpress.Xpo;
+using Xafari.BC;
 
 namespace Xafari {
     public sealed class XafariModule : ModuleBase { }
@@ -92,7 +93,7 @@ namespace Xafari.BC.Data {
             var keys = (Record.SelectedKeys ?? "").Split(',');
             var criteria = Record.Criteria == null ? null : CriteriaOperator.Parse(Record.Criteria);
             Func<object, bool> fit = Record.SelectionType == MultipleSelectionType.SingleSelection
-                ? obj => keys.Contains(Session.KeyOf(obj).ToString())
+                ? obj => keys.Contains(Record.Session.Xafari().GetKeyValueAsString(obj))
                 : obj => criteria != null && criteria.Fit(obj);
             return new InOperator(propertyName, Record.Session.GetObjects(GetType().GetGenericArguments()[0], fit));
         }
@@ -107,7 +108,7 @@ namespace Xafari.BC.Data {
             set { Record.SelectionType = value; }
         }
         public void SetSelectedObject(IEnumerable<T> objects) {
-            Record.SelectedKeys = string.Join(",", objects.Select(obj => Session.KeyOf(obj)));
+            Record.SelectedKeys = string.Join(",", objects.Select(obj => Record.Session.Xafari().GetKeyValueAsString(obj)));
         }
     }
 
