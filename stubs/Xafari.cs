@@ -85,20 +85,6 @@ namespace Xafari.BC.Data {
 
     public abstract class ObjectSet {
         internal ObjectSetRecord Record;
-        /// <summary>
-        /// Fits where propertyName holds a member of the set: the picked objects where
-        /// SelectionType is SingleSelection, else the objects fitting Criteria.
-        /// </summary>
-        public CriteriaOperator GetCriteria(string propertyName) {
-            var keys = (Record.SelectedKeys ?? "").Split(',');
-            var criteria = Record.Criteria == null ? null : CriteriaOperator.Parse(Record.Criteria);
-            Func<object, bool> fit = Record.SelectionType == MultipleSelectionType.SingleSelection
-                ? obj => keys.Contains(Record.Session.Xafari().GetKeyValueAsString(obj))
-                : obj => criteria != null && criteria.Fit(obj);
-            return new InOperator(propertyName, Record.Session.GetObjects(GetType().GetGenericArguments()[0], fit));
-        }
-    }
-    public class ObjectSet<T> : ObjectSet {
         public CriteriaOperator Criteria {
             get { return Record.Criteria == null ? null : CriteriaOperator.Parse(Record.Criteria); }
             set { Record.Criteria = value?.ToString(); }
@@ -107,6 +93,20 @@ namespace Xafari.BC.Data {
             get { return Record.SelectionType; }
             set { Record.SelectionType = value; }
         }
+        /// <summary>
+        /// Fits where propertyName holds a member of the set: the picked objects where
+        /// SelectionType is SingleSelection, else the objects fitting Criteria.
+        /// </summary>
+        public CriteriaOperator GetCriteria(string propertyName) {
+            var keys = (Record.SelectedKeys ?? "").Split(',');
+            var criteria = Criteria;
+            Func<object, bool> fit = SelectionType == MultipleSelectionType.SingleSelection
+                ? obj => keys.Contains(Record.Session.Xafari().GetKeyValueAsString(obj))
+                : obj => criteria != null && criteria.Fit(obj);
+            return new InOperator(propertyName, Record.Session.GetObjects(GetType().GetGenericArguments()[0], fit));
+        }
+    }
+    public class ObjectSet<T> : ObjectSet {
         public void SetSelectedObject(IEnumerable<T> objects) {
             Record.SelectedKeys = string.Join(",", objects.Select(obj => Record.Session.Xafari().GetKeyValueAsString(obj)));
         }

@@ -84,8 +84,9 @@ namespace DevExpress.Xpo {
             }
             foreach (var obj in changed) {
                 var type = obj.GetType();
-                instances[(type, KeyOf(obj))] = obj;
-                store.Table(type)[KeyOf(obj)] = type.GetProperties()
+                var key = KeyOf(obj);
+                instances[(type, key)] = obj;
+                store.Table(type)[key] = type.GetProperties()
                     .Where(p => p.CanRead && p.CanWrite && !p.IsDefined(typeof(NonPersistentAttribute)))
                     .ToDictionary(p => p, p => IsReference(p) ? KeyOf(p.GetValue(obj)) : p.GetValue(obj));
             }
