@@ -15,7 +15,7 @@ namespace _29044ObjectSetSample.Module {
         public FilterObject(Session session) : base(session)
                => _oid = Guid.Empty;
 
-        [PersistentAlias("oid"), Browsable(false)]
+        [PersistentAlias("_oid"), Browsable(false)]
         public Guid Oid {
             get { return _oid; }
             set { _oid = value; }
