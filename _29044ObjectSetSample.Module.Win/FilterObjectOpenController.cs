@@ -26,19 +26,19 @@ namespace _29044ObjectSetSample.Module.Win {
             // The criteria key matches the action id, so running the action again replaces the
             // earlier criterion instead of adding a second one.
             if (View.CollectionSource.Criteria.ContainsKey("applyFilterObject_B")) {
-                View.CollectionSource.Criteria["applyFilterObject_B"] = ((Xafari.BC.Data.ObjectSet)filterObject.FilterObject_B).GetCriteria("Object_B");
+                View.CollectionSource.Criteria["applyFilterObject_B"] = filterObject.FilterObject_B.GetCriteria("Object_B");
             }
             else {
-                View.CollectionSource.Criteria.Add("applyFilterObject_B", ((Xafari.BC.Data.ObjectSet)filterObject.FilterObject_B).GetCriteria("Object_B"));
+                View.CollectionSource.Criteria.Add("applyFilterObject_B", filterObject.FilterObject_B.GetCriteria("Object_B"));
             }
         }
         private void ApplyFilterObject_C_Execute(object sender, SimpleActionExecuteEventArgs e) {
             FilterObject filterObject = ObjectSpace.GetObjects<FilterObject>()[0];
             if (View.CollectionSource.Criteria.ContainsKey("applyFilterObject_C")) {
-                View.CollectionSource.Criteria["applyFilterObject_C"] = ((Xafari.BC.Data.ObjectSet)filterObject.FilterObject_C).GetCriteria("Object_C");
+                View.CollectionSource.Criteria["applyFilterObject_C"] = filterObject.FilterObject_C.GetCriteria("Object_C");
             }
             else {
-                View.CollectionSource.Criteria.Add("applyFilterObject_C", ((Xafari.BC.Data.ObjectSet)filterObject.FilterObject_C).GetCriteria("Object_C"));
+                View.CollectionSource.Criteria.Add("applyFilterObject_C", filterObject.FilterObject_C.GetCriteria("Object_C"));
             }
         }
     }
