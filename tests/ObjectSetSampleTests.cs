@@ -10,13 +10,13 @@ using DevExpress.ExpressApp.Win;
 using Xafari.BC.Data;
 using Xunit;
 
-public class JobTests {
+public class ObjectSetSampleTests {
     readonly WinApplication application = new();
     readonly ListView listView;
     readonly List<Controller> controllers;
 
     // Starts the application as the example does, with the Object_A list view and its controllers.
-    public JobTests() {
+    public ObjectSetSampleTests() {
         application.Modules.Add(new _29044ObjectSetSampleWindowsFormsModule());
         application.Setup();
         listView = application.CreateListView(application.CreateObjectSpace(), typeof(Object_A), true);
